@@ -52,7 +52,8 @@ foreach (var dto in cdrs.AsQueryable().ProjectToCdr())
 {
     Console.WriteLine($"4. cdr {dto.ALeg} -> {dto.BLeg}: answered {dto.AnswerStamp?.ToString("s") ?? "never"}, billed {dto.Billsec}s");
 }
-Console.WriteLine($"4. single cdr {cdrs[0].ProjectToCdr().ALeg}, answer after {cdrs[0].ProjectToCdr().Answersec}s");
+var firstCdr = cdrs[0].ProjectToCdr();
+Console.WriteLine($"4. single cdr {firstCdr.ALeg}, answer after {firstCdr.Answersec}s");
 
 // 5. Customers read.
 foreach (var dto in customers.AsQueryable().ProjectToCustomer())
