@@ -71,9 +71,7 @@ namespace CloudDTO.Client.Persistence
 
                     Server = new Server
                     {
-                        #region NetworkAddress
                         Ipaddress = buttonAction.Customer.Server.Ipaddress
-                        #endregion NetworkAddress
                     }
                 },
 
