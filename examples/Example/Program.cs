@@ -26,73 +26,73 @@ var users = new List<UserEntity>
     new UserEntity { UserId = 11, CustomerId = 2, Firstname = "Ben", Lastname = "Moss", Extension = "202", MobileEnabled = true, MobileNumber = "0700" }
 };
 
-// 1. Button actions read.
+// Button actions read.
 foreach (var dto in buttonActions.AsQueryable().ProjectToButtonAction())
 {
-    Console.WriteLine($"1. button action {dto.ButtonSerialNumber}: {dto.Description}, {dto.Customer.DomainName} on {dto.Customer.Server.Ipaddress}");
+    Console.WriteLine($"button action {dto.ButtonSerialNumber}: {dto.Description}, {dto.Customer.DomainName} on {dto.Customer.Server.Ipaddress}");
 }
 var firstAction = buttonActions[0].ProjectToButtonAction();
-Console.WriteLine($"1. single button action {firstAction.ButtonSerialNumber}: {firstAction.Description}");
+Console.WriteLine($"single button action {firstAction.ButtonSerialNumber}: {firstAction.Description}");
 
-// 2. Button actions found by key.
+// Button actions found by key.
 var lobby = new ButtonAction { ButtonSerialNumber = "BTN-2" };
-Console.WriteLine($"2. by key: {buttonActions.AsQueryable().Where(ButtonActionPersistence.CreatePkPredicate(lobby)).Single().Description}");
+Console.WriteLine($"button action by key: {buttonActions.AsQueryable().Where(ButtonActionPersistence.CreatePkPredicate(lobby)).Single().Description}");
 var both = buttonActions.AsQueryable().Where(ButtonActionPersistence.CreatePkPredicate(new[] { firstAction, lobby })).Select(b => b.ButtonSerialNumber);
-Console.WriteLine($"2. by keys: {string.Join(", ", both)}");
-Console.WriteLine($"2. in memory: {buttonActions.Single(ButtonActionPersistence.CreateInMemoryPkPredicate(lobby)).Description}");
+Console.WriteLine($"button actions by keys: {string.Join(", ", both)}");
+Console.WriteLine($"button action in memory: {buttonActions.Single(ButtonActionPersistence.CreateInMemoryPkPredicate(lobby)).Description}");
 
-// 3. A button action saved.
+// A button action saved.
 firstAction.Description = "Reception";
 firstAction.SilenceTimeout = 45;
 buttonActions[0].UpdateFromButtonAction(firstAction);
-Console.WriteLine($"3. saved button action {buttonActions[0].ButtonSerialNumber}: {buttonActions[0].Description}, timeout {buttonActions[0].SilenceTimeout}");
+Console.WriteLine($"saved button action {buttonActions[0].ButtonSerialNumber}: {buttonActions[0].Description}, timeout {buttonActions[0].SilenceTimeout}");
 
-// 4. CDRs read.
+// CDRs read.
 foreach (var dto in cdrs.AsQueryable().ProjectToCdr())
 {
-    Console.WriteLine($"4. cdr {dto.ALeg} -> {dto.BLeg}: answered {dto.AnswerStamp?.ToString("s") ?? "never"}, billed {dto.Billsec}s");
+    Console.WriteLine($"cdr {dto.ALeg} -> {dto.BLeg}: answered {dto.AnswerStamp?.ToString("s") ?? "never"}, billed {dto.Billsec}s");
 }
 var firstCdr = cdrs[0].ProjectToCdr();
-Console.WriteLine($"4. single cdr {firstCdr.ALeg}, answer after {firstCdr.Answersec}s");
+Console.WriteLine($"single cdr {firstCdr.ALeg}, answer after {firstCdr.Answersec}s");
 
-// 5. Customers read.
+// Customers read.
 foreach (var dto in customers.AsQueryable().ProjectToCustomer())
 {
-    Console.WriteLine($"5. customer {dto.CustomerId}: {dto.Name} ({dto.DomainName}), active {dto.Active}");
+    Console.WriteLine($"customer {dto.CustomerId}: {dto.Name} ({dto.DomainName}), active {dto.Active}");
 }
 var acmeDto = acme.ProjectToCustomer();
-Console.WriteLine($"5. single customer {acmeDto.CustomerId}: {acmeDto.Name}");
+Console.WriteLine($"single customer {acmeDto.CustomerId}: {acmeDto.Name}");
 
-// 6. Customers found by key.
+// Customers found by key.
 var globexKey = new Customer { CustomerId = 2 };
-Console.WriteLine($"6. by key: {customers.AsQueryable().Where(CustomerPersistence.CreatePkPredicate(globexKey)).Single().Name}");
+Console.WriteLine($"customer by key: {customers.AsQueryable().Where(CustomerPersistence.CreatePkPredicate(globexKey)).Single().Name}");
 var bothCustomers = customers.AsQueryable().Where(CustomerPersistence.CreatePkPredicate(new[] { acmeDto, globexKey })).Select(c => c.Name);
-Console.WriteLine($"6. by keys: {string.Join(", ", bothCustomers)}");
-Console.WriteLine($"6. in memory: {customers.Single(CustomerPersistence.CreateInMemoryPkPredicate(globexKey)).Name}");
+Console.WriteLine($"customers by keys: {string.Join(", ", bothCustomers)}");
+Console.WriteLine($"customer in memory: {customers.Single(CustomerPersistence.CreateInMemoryPkPredicate(globexKey)).Name}");
 
-// 7. A customer saved.
+// A customer saved.
 acmeDto.Name = "Acme Ltd";
 acmeDto.WelcomeSoundFilesId = 3;
 acme.UpdateFromCustomer(acmeDto);
-Console.WriteLine($"7. saved customer {acme.CustomerId}: {acme.Name}, welcome sound {acme.WelcomeSoundFilesId}");
+Console.WriteLine($"saved customer {acme.CustomerId}: {acme.Name}, welcome sound {acme.WelcomeSoundFilesId}");
 
-// 8. Users read.
+// Users read.
 foreach (var dto in users.AsQueryable().ProjectToUser())
 {
-    Console.WriteLine($"8. user {dto.UserId}: {dto.Firstname} {dto.Lastname}, extension {dto.Extension}");
+    Console.WriteLine($"user {dto.UserId}: {dto.Firstname} {dto.Lastname}, extension {dto.Extension}");
 }
 var ada = users[0].ProjectToUser();
-Console.WriteLine($"8. single user {ada.UserId}: {ada.Firstname}");
+Console.WriteLine($"single user {ada.UserId}: {ada.Firstname}");
 
-// 9. Users found by key.
+// Users found by key.
 var benKey = new User { UserId = 11 };
-Console.WriteLine($"9. by key: {users.AsQueryable().Where(UserPersistence.CreatePkPredicate(benKey)).Single().Firstname}");
+Console.WriteLine($"user by key: {users.AsQueryable().Where(UserPersistence.CreatePkPredicate(benKey)).Single().Firstname}");
 var bothUsers = users.AsQueryable().Where(UserPersistence.CreatePkPredicate(new[] { ada, benKey })).Select(u => u.Firstname);
-Console.WriteLine($"9. by keys: {string.Join(", ", bothUsers)}");
-Console.WriteLine($"9. in memory: {users.Single(UserPersistence.CreateInMemoryPkPredicate(benKey)).Firstname}");
+Console.WriteLine($"users by keys: {string.Join(", ", bothUsers)}");
+Console.WriteLine($"user in memory: {users.Single(UserPersistence.CreateInMemoryPkPredicate(benKey)).Firstname}");
 
-// 10. A user saved.
+// A user saved.
 ada.Email = "ada@acme.test";
 ada.DiversionEnabled = true;
 users[0].UpdateFromUser(ada);
-Console.WriteLine($"10. saved user {users[0].UserId}: {users[0].Email}, diversion {users[0].DiversionEnabled}");
+Console.WriteLine($"saved user {users[0].UserId}: {users[0].Email}, diversion {users[0].DiversionEnabled}");
